@@ -1,0 +1,69 @@
+namespace NetHozlapCommon.Data.SysTableSchema
+{
+	using System.Xml.Serialization;
+	using System.Collections.Generic;
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.18034")]
+[System.SerializableAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+[System.Xml.Serialization.XmlRootAttribute(Namespace="", IsNullable=false, ElementName="Message")]
+public class rt_CaseDocType : BaseSysTable
+{
+    [System.Xml.Serialization.XmlElementAttribute("Table")]
+    public List<MessageTable> Rows { get; set; }
+
+    public rt_CaseDocType()
+    {
+        Rows=new List<MessageTable>();
+    }
+     public override void Persist(RdTables tableName)
+    {
+               
+    using (DataAccess db= new DataAccess())
+        {
+            int index = 0;
+            LocalRepository.CreateTable(tableName.ToString(), "casetypeid INT , documenttypeid INT,IsMandatory INT", normalise_tablename: true);
+            foreach (MessageTable row in this.Rows)
+            {
+               index++;
+                
+               string q = new InsertCommand(tableName.ToString())
+                 {
+                     Items = {
+                         new InsertItem
+                         {
+                             Field = "casetypeid",
+                             Value = row.casetypeid.ToString(),
+                             DataType = BaseCommandItem.enmDataTypes.dtNumeric
+                         } , 
+                         new InsertItem
+                         {
+                             Field = "documenttypeid",
+                             Value = row.documenttypeid.ToString(),
+                             DataType = BaseCommandItem.enmDataTypes.dtNumeric
+                         } , 
+                         new InsertItem
+                         {
+                             Field = "IsMandatory",
+                             Value = row.IsMandatory.ToString(),
+                             DataType = BaseCommandItem.enmDataTypes.dtNumeric
+                         } 
+                     }
+                 }.ToString();
+                 System.Console.Write("\r{0}/{1}\t{2}", index.ToString(), this.Rows.Count.ToString(), tableName.ToString());
+                 db.BulkExecute(q);
+            }
+
+        db.BulkCommit();
+        }
+    }
+         
+    public  class MessageTable 
+    {
+        public int casetypeid { get; set; }
+        public int documenttypeid { get; set; }
+        public int IsMandatory { get; set; }
+    }
+}
+}
