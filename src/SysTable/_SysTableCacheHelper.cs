@@ -39,6 +39,8 @@ namespace NetHozlapCommon.Data.SysTable
             tmpSystem.rt_DeliveryChangeStatus();
             tmpSystem.rt_ExecutionProceedingState();
             tmpSystem.rt_SeizureHolders();
+            tmpSystem.rt_FinancialDebtFundType();
+            tmpSystem.rt_DebtFundChangeReason();
         }
 
         /// <summary>
@@ -210,6 +212,32 @@ namespace NetHozlapCommon.Data.SysTable
             dr.Close();
             dr = null;
             AddKeyZeroIfNotExist(ref SeizureHolders.seizureHolders);
+        }
+
+        private void rt_FinancialDebtFundType()
+        {
+            System.Data.SqlClient.SqlDataReader dr = db.ExecuteReader("SELECT * FROM rt_FinancialDebtFundType");
+            FinancialDebtFundType.financialDebtFundType = new Dictionary<int, string>();
+            while (dr.Read())
+            {
+                FinancialDebtFundType.financialDebtFundType.Add(Helper.nzInt(dr["RowKey"]), Helper.nzStr(dr["VALUE"]));
+            }
+            dr.Close();
+            dr = null;
+            AddKeyZeroIfNotExist(ref FinancialDebtFundType.financialDebtFundType);
+        }
+
+        private void rt_DebtFundChangeReason()
+        {
+            System.Data.SqlClient.SqlDataReader dr = db.ExecuteReader("SELECT * FROM rt_DebtFundChangeReason");
+            DebtFundChangeReason.debtFundChangeReason = new Dictionary<int, string>();
+            while (dr.Read())
+            {
+                DebtFundChangeReason.debtFundChangeReason.Add(Helper.nzInt(dr["RowKey"]), Helper.nzStr(dr["VALUE"]));
+            }
+            dr.Close();
+            dr = null;
+            AddKeyZeroIfNotExist(ref DebtFundChangeReason.debtFundChangeReason);
         }
 
         /// <summary>
