@@ -43,11 +43,11 @@ namespace NetHozlapCommon.Data.SysTable
                 var lst = new List<CaseCloseReasonByCaseType>();
 
                 // The query returns the columns of rt_CaseCloseReason, joined on RowKey. Only rows
-                // whose link VALUE is 1 are kept.
+                // whose link VALUE is caseTypeID are kept.
                 var dr = db.ExecuteReader(@"SELECT rt_CaseCloseReason.*
                                           FROM rt_CaseCloseReasonByCaseType
                                           INNER JOIN rt_CaseCloseReason on rt_CaseCloseReason.RowKey = rt_CaseCloseReasonByCaseType.RowKey
-                                          WHERE rt_CaseCloseReasonByCaseType.VALUE=1");
+                                          WHERE rt_CaseCloseReasonByCaseType.VALUE=@CaseTypeID", 30, new SqlParameter("@CaseTypeID", caseTypeID));
                 while (dr.Read())
                 {
                     lst.Add(ReaderToObject(dr));
