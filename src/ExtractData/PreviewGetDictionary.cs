@@ -430,7 +430,7 @@ namespace NetHozlapCommon.Data.ExtractData
 
             var propertyBag = GetPropertyBag(obj, true);
 
-            if (entityItemsItem.ItemType == "NetHozlapCommon.Model.Events.Entity.PaymentsFromMasav+MasavPaymentInfo, NetHozlapCommon.Model")
+            if (propertyBag.Count != 0 && entityItemsItem.ItemType == "NetHozlapCommon.Model.Events.Entity.PaymentsFromMasav+MasavPaymentInfo, NetHozlapCommon.Model")
             {
                 var debtorName = LocalRepository.GetDebtorName(((NetHozlapCommon.Model.Events.Entity.PaymentsFromMasav.MasavPaymentInfo)obj).CaseDisplayIdentifier, ((NetHozlapCommon.Model.Events.Entity.PaymentsFromMasav.MasavPaymentInfo)obj).OrdinalNumber);
                 propertyBag.Add(new KeyValuePair<string, string>("שם החייב", debtorName));
