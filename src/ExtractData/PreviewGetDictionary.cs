@@ -8,6 +8,7 @@ using NetHozlapCommon.Model.Events.Entity;
 using System.Collections;
 using System.Data;
 using System.Globalization;
+using System.Net;
 using NetHozlapCommon.Shared;
 using NetHozlapCommon.Model.WebApi;
 
@@ -35,7 +36,10 @@ namespace NetHozlapCommon.Data.ExtractData
         public WebApiEventPreview GetHtmlStringByEventID(int rowId)
         {
         
+            WithoutDocumentContent = true;
             DocCount = 0;
+            DocumentContent = string.Empty;
+            DocumentName = string.Empty;
            
             var toRet = new WebApiEventPreview();
 
@@ -57,6 +61,8 @@ namespace NetHozlapCommon.Data.ExtractData
         {
             WithoutDocumentContent = withoutDocumentContent;
             DocCount = 0;
+            DocumentContent = string.Empty;
+            DocumentName = string.Empty;
          
             var toRet = new WebApiEventPreview();
 
@@ -103,12 +109,13 @@ namespace NetHozlapCommon.Data.ExtractData
 
                     if (fromDocList)
                     {
-                        propertyBag.Add(new KeyValuePair<string, string>(keyValue.Key, "<a href=\"" + keyValue.Value + "\" target=\"_blank\">הצג מסמך</a>"));
+                        propertyBag.Add(new KeyValuePair<string, string>(keyValue.Key, "<a href=\"" + WebUtility.HtmlEncode(keyValue.Value) + "\" target=\"_blank\">הצג מסמך</a>"));
                     }
                     DocumentContent = keyValue.Value;
                 }
                 else if (field.Name == "DocumentFileName")
                 {
+                    DocumentName = Helper.nzStr(field.GetValue(obj));
                     continue;
                 }
                 else if (field.Name == "DocumentsList")
@@ -187,7 +194,7 @@ namespace NetHozlapCommon.Data.ExtractData
 
                     if ((!string.IsNullOrEmpty(keyValue.Value) && keyValue.Value != "0" && keyValue.Value != "0.00"))
                     {
-                        propertyBag.Add(keyValue);
+                        propertyBag.Add(string.IsNullOrEmpty(attr.GroupName) ? new KeyValuePair<string, string>(keyValue.Key, WebUtility.HtmlEncode(keyValue.Value)) : keyValue);
                     }
                     else
                     {
@@ -230,12 +237,17 @@ namespace NetHozlapCommon.Data.ExtractData
             {
                 dr = (db.ExecuteReader(string.Format("SELECT dbID,EntityType,Entity,EventRowID,ProcessID,DocUrl FROM EntityDB WHERE EventRowID = '{0}' ORDER BY dbID", eventRowID.ToString()), 0));
             }
-             while (dr.Read())
+            try
             {
-                entities.Add(ReaderToEntityObject(dr));
+                while (dr.Read())
+                {
+                    entities.Add(ReaderToEntityObject(dr));
+                }
             }
-
-            dr.Dispose();
+            finally
+            {
+                dr.Dispose();
+            }
             dr = null;
             
             HtmlText = CreateHtmlString(entities);
@@ -258,7 +270,7 @@ namespace NetHozlapCommon.Data.ExtractData
                         {
                             htmlStr.Append("<div style=\"width:98%; height:95%\">");
                             htmlStr.Append("<iframe src=\"");
-                            htmlStr.Append(entity.DocUrl);
+                            htmlStr.Append(WebUtility.HtmlEncode(entity.DocUrl));
                             htmlStr.Append("\"style=\"width:100%; height:100%\"></iframe></div>");
                         }
                         else if (entity.DocUrl != string.Empty && !WithoutDocumentContent)
@@ -433,7 +445,7 @@ namespace NetHozlapCommon.Data.ExtractData
             if (propertyBag.Count != 0 && entityItemsItem.ItemType == "NetHozlapCommon.Model.Events.Entity.PaymentsFromMasav+MasavPaymentInfo, NetHozlapCommon.Model")
             {
                 var debtorName = LocalRepository.GetDebtorName(((NetHozlapCommon.Model.Events.Entity.PaymentsFromMasav.MasavPaymentInfo)obj).CaseDisplayIdentifier, ((NetHozlapCommon.Model.Events.Entity.PaymentsFromMasav.MasavPaymentInfo)obj).OrdinalNumber);
-                propertyBag.Add(new KeyValuePair<string, string>("שם החייב", debtorName));
+                propertyBag.Add(new KeyValuePair<string, string>("שם החייב", WebUtility.HtmlEncode(debtorName)));
             }
 
             if (propertyBag.Count == 0)

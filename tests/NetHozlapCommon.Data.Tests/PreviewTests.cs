@@ -25,8 +25,8 @@ namespace NetHozlapCommon.Data.Tests
                 EntityRow(12, "ExecutionProceeding", "{\"Holder\":{\"HolderID\":3102}}", 1, "500-1") +
                 EntityRow(13, "RejectApproveCase", "{\"Reasons\":{\"CaseRejectionReasonID\":[1,2]}}", 1, "500-1") +
                 EntityRow(14, "PaymentsFromMasav", "{}", 1, "500-1") +
-                EntityRow(15, "CasePartyDebtor", "{\"OrdinalNumber\":2,\"DebtorName\":\"ישראל ישראלי\"}", 2, "600-1") + @"
-                INSERT INTO EntityDocs VALUES (11, 'D1', 'https://docs/d1.pdf');
+                EntityRow(15, "CasePartyDebtor", "{\"OrdinalNumber\":2,\"DebtorName\":\"ישראל & בניו\"}", 2, "600-1") + @"
+                INSERT INTO EntityDocs VALUES (11, 'D1', 'https://docs/d1.pdf?v=1&id=11');
                 INSERT INTO rt_SeizureHolders VALUES (3102, 'בנק לאומי');
                 INSERT INTO rt_CaseRejectionReason VALUES (1, 'חסר מסמך'), (2, 'אגרה לא שולמה');
                 INSERT INTO EntityItems VALUES (1, 14, 'NetHozlapCommon.Model.Events.Entity.PaymentsFromMasav+MasavPaymentInfo', '{""CaseDisplayIdentifier"":""600-1"",""OrdinalNumber"":0}');
@@ -40,13 +40,13 @@ namespace NetHozlapCommon.Data.Tests
 
             Assert.Contains("<b>בקשה</b>", html);
             Assert.Contains("02/11/2026", html);
-            Assert.Contains("<a href=\"https://docs/d1.pdf\" target=\"_blank\">הצג מסמך</a>", html);
+            Assert.Contains("<a href=\"https://docs/d1.pdf?v=1&amp;id=11\" target=\"_blank\">הצג מסמך</a>", html);
             Assert.Contains("<b>הליך ביצוע</b>", html);
             Assert.Contains("בנק לאומי", html);
             Assert.Contains("חסר מסמך", html);
             Assert.Contains("אגרה לא שולמה", html);
             Assert.Contains("<th style=\"text-align:right;padding-bottom:5px\">מספר תיק</th><th style=\"text-align:right;padding-bottom:5px\">מספר חייב</th><th style=\"text-align:right;padding-bottom:5px\">שם החייב</th></tr>" +
-                "<tr style=\"border:1px solid;padding-bottom:5px;vertical-align:top\"><td style=\"padding-left:50px\">600-1</td><td style=\"padding-left:50px\">2</td><td style=\"padding-left:50px\">ישראל ישראלי</td></tr></table>", html);
+                "<tr style=\"border:1px solid;padding-bottom:5px;vertical-align:top\"><td style=\"padding-left:50px\">600-1</td><td style=\"padding-left:50px\">2</td><td style=\"padding-left:50px\">ישראל &amp; בניו</td></tr></table>", html);
         }
 
         [Fact]
@@ -54,7 +54,7 @@ namespace NetHozlapCommon.Data.Tests
         {
             DatabaseFixture.Execute("INSERT INTO Events VALUES (3, 9999, 'new case', NULL, 4, '700-1', 'L1');" +
                 EntityRow(31, "Case", "{\"CaseNumber\":\"700-1\",\"CaseLinkTypeId\":1}", 3, "700-1") +
-                EntityRow(32, "CasePartyDebtor", "{\"OrdinalNumber\":1,\"DebtorName\":\"דן כהן\",\"IsLimitedDebtor\":1}", 3, "700-1") +
+                EntityRow(32, "CasePartyDebtor", "{\"OrdinalNumber\":1,\"DebtorName\":\"דן כהן & בניו\",\"IsLimitedDebtor\":1}", 3, "700-1") +
                 EntityRow(33, "CasePartyCreditor", "{\"OrdinalNumber\":4}", 3, "700-1") +
                 EntityRow(34, "Decision", "{\"DecisionStatusChangeDate\":\"2026-10-05T00:00:00\"}", 3, "700-1"));
 
@@ -65,7 +65,7 @@ namespace NetHozlapCommon.Data.Tests
             }
 
             Assert.Contains("יש תיק איחוד", html);
-            Assert.Contains("דן כהן", html);
+            Assert.Contains("דן כהן &amp; בניו", html);
             Assert.Contains("<td style=\"padding-right:15px\">מוגבל</td>", html);
             Assert.Contains("<b>זוכה</b>", html);
             Assert.DoesNotContain("05/10/2026", html);
@@ -74,18 +74,21 @@ namespace NetHozlapCommon.Data.Tests
         [Fact]
         public void GetEventPreviewByDBId_GivesTheDocumentOrItsFrame()
         {
-            DatabaseFixture.Execute(EntityRow(51, "Decision", "{\"DecisionStatusChangeDate\":\"2026-10-05T00:00:00\"}", 5, "800-1", "https://docs/decision.pdf"));
+            DatabaseFixture.Execute(EntityRow(51, "Decision", "{\"DecisionStatusChangeDate\":\"2026-10-05T00:00:00\"}", 5, "800-1", "https://docs/decision.pdf?v=1&id=51") +
+                EntityRow(52, "Decision", "{\"DecisionStatusChangeDate\":\"2026-10-06T00:00:00\"}", 6, "800-1"));
 
             using (var preview = new PreviewGetDictionary())
             {
                 var withDocument = preview.GetEventPreviewByDBId(51, false);
-                Assert.Equal("https://docs/decision.pdf", withDocument.DocumentBase64);
+                Assert.Equal("https://docs/decision.pdf?v=1&id=51", withDocument.DocumentBase64);
                 Assert.DoesNotContain("<iframe", withDocument.Html);
                 Assert.Contains("05/10/2026", withDocument.Html);
+                Assert.Equal("", preview.GetEventPreviewByDBId(52, false).DocumentBase64);
+                Assert.Contains("<iframe src=\"https://docs/decision.pdf?v=1&amp;id=51\"", preview.GetHtmlStringByEventID(5).Html);
             }
             using (var preview = new PreviewGetDictionary())
             {
-                Assert.Contains("<iframe src=\"https://docs/decision.pdf\"", preview.GetEventPreviewByDBId(51, true).Html);
+                Assert.Contains("<iframe src=\"https://docs/decision.pdf?v=1&amp;id=51\"", preview.GetEventPreviewByDBId(51, true).Html);
             }
         }
     }
