@@ -40,7 +40,7 @@ public class rt_CaseType : BaseSysTable
                          new InsertItem
                          {
                              Field = "CaseTypeName",
-                             Value = row.CaseTypeName.ToString(),
+                             Value = row.CaseTypeName,
                              DataType = BaseCommandItem.enmDataTypes.dtText
                          } , 
                          new InsertItem

@@ -14,8 +14,9 @@ namespace NetHozlapCommon.Data.Tests
         [Theory]
         [InlineData(typeof(rt_CaseType), RdTables.rt_CaseType,
             "<Table><CaseTypeID>1</CaseTypeID><CaseTypeName>תיק ביצוע</CaseTypeName><IsLoanPermitted>1</IsLoanPermitted></Table>" +
-            "<Table><CaseTypeID>2</CaseTypeID><CaseTypeName>שטר חוב 'ישן'</CaseTypeName><IsLoanPermitted>0</IsLoanPermitted></Table>",
-            "1|תיק ביצוע|1,2|שטר חוב 'ישן'|0")]
+            "<Table><CaseTypeID>2</CaseTypeID><CaseTypeName>שטר חוב 'ישן'</CaseTypeName><IsLoanPermitted>0</IsLoanPermitted></Table>" +
+            "<Table><CaseTypeID>3</CaseTypeID><IsLoanPermitted>0</IsLoanPermitted></Table>",
+            "1|תיק ביצוע|1,2|שטר חוב 'ישן'|0,3||0")]
         [InlineData(typeof(rt_CaseDocType), RdTables.rt_CaseDocType,
             "<Table><casetypeid>1</casetypeid><documenttypeid>4</documenttypeid><IsMandatory>1</IsMandatory></Table>" +
             "<Table><casetypeid>2</casetypeid><documenttypeid>5</documenttypeid><IsMandatory>0</IsMandatory></Table>",
