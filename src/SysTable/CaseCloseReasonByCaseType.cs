@@ -48,12 +48,17 @@ namespace NetHozlapCommon.Data.SysTable
                                           FROM rt_CaseCloseReasonByCaseType
                                           INNER JOIN rt_CaseCloseReason on rt_CaseCloseReason.RowKey = rt_CaseCloseReasonByCaseType.RowKey
                                           WHERE rt_CaseCloseReasonByCaseType.VALUE=@CaseTypeID", 30, new SqlParameter("@CaseTypeID", caseTypeID));
-                while (dr.Read())
+                try
                 {
-                    lst.Add(ReaderToObject(dr));
+                    while (dr.Read())
+                    {
+                        lst.Add(ReaderToObject(dr));
+                    }
                 }
-
-                dr.Dispose();
+                finally
+                {
+                    dr.Dispose();
+                }
                 dr = null;
 
                 return lst;

@@ -26,7 +26,7 @@ namespace NetHozlapCommon.Data.SysTable
         /// </summary>
         public static void CreateSysTableCache()
         {
-            _SysTableCacheHelper tmpSystem = new _SysTableCacheHelper();
+            using _SysTableCacheHelper tmpSystem = new _SysTableCacheHelper();
             tmpSystem.rt_FinancialReceiptType();
             tmpSystem.rt_FinancialRegistrationDebtEntryType();
             tmpSystem.rt_FinancialRegistrationTransactionType();
