@@ -225,7 +225,7 @@ namespace NetHozlapCommon.Data.ExtractData
 
             IDataReader dr = null;
 
-            if (eventType == "9999")
+            if (!isDbID && eventType == "9999")
             {
                 dr = db.ExecuteReader(string.Format("SELECT dbID,EntityType,Entity,EventRowID,ProcessID,DocUrl FROM EntityDB WHERE EventRowID = '{0}' AND EntityType IN('NetHozlapCommon.Model.Events.Entity.CasePartyDebtor','NetHozlapCommon.Model.Events.Entity.CasePartyCreditor','NetHozlapCommon.Model.Events.Entity.Case') ORDER BY dbID", eventRowID.ToString()), 0);
             }

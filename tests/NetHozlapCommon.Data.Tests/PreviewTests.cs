@@ -74,7 +74,8 @@ namespace NetHozlapCommon.Data.Tests
         [Fact]
         public void GetEventPreviewByDBId_GivesTheDocumentOrItsFrame()
         {
-            DatabaseFixture.Execute(EntityRow(51, "Decision", "{\"DecisionStatusChangeDate\":\"2026-10-05T00:00:00\"}", 5, "800-1", "https://docs/decision.pdf?v=1&id=51") +
+            DatabaseFixture.Execute("INSERT INTO Events VALUES (51, 9999, 'new case', NULL, 1, '810-1', 'L1');" +
+                EntityRow(51, "Decision", "{\"DecisionStatusChangeDate\":\"2026-10-05T00:00:00\"}", 5, "800-1", "https://docs/decision.pdf?v=1&id=51") +
                 EntityRow(52, "Decision", "{\"DecisionStatusChangeDate\":\"2026-10-06T00:00:00\"}", 6, "800-1"));
 
             using (var preview = new PreviewGetDictionary())
