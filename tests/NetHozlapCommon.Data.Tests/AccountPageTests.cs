@@ -70,7 +70,8 @@ namespace NetHozlapCommon.Data.Tests
         {
             DatabaseFixture.Execute(
                 PreviewTests.EntityRow(95, Account, "{\"ActivityDate\":\"2026-01-01T00:00:00\",\"DebtEntryId\":1,\"DebtFundDebt\":120}", 9, "510-1", license: "L8", dateCreated: Helper.ToMsSqlDate(DateTime.Now.Date.AddDays(-10))) +
-                PreviewTests.EntityRow(96, Account, "{\"ActivityDate\":\"2026-01-01T00:00:00\",\"DebtEntryId\":2,\"DebtFundDebt\":340}", 9, "520-1", license: "L8", dateCreated: Helper.ToMsSqlDate(DateTime.Now.Date.AddDays(-60))));
+                PreviewTests.EntityRow(96, Account, "{\"ActivityDate\":\"2026-01-01T00:00:00\",\"DebtEntryId\":2,\"DebtFundDebt\":340}", 9, "520-1", license: "L8", dateCreated: Helper.ToMsSqlDate(DateTime.Now.Date.AddDays(-60))) +
+                PreviewTests.EntityRow(97, Account, "{\"ActivityDate\":\"2026-01-02T00:00:00\",\"DebtEntryId\":3,\"DebtFundDebt\":560}", 9, "530-1", license: "L8", dateCreated: Helper.ToMsSqlDate(DateTime.Now.AddMinutes(-1))));
 
             string html = new AccountPage().GetAllAccoutPageByLicenseInLastMonth("L8");
 
@@ -78,6 +79,7 @@ namespace NetHozlapCommon.Data.Tests
             Assert.Contains("רשיון L8", html);
             Assert.Contains("<td style=\"border: 1px solid gray\">510-1</td>", html);
             Assert.Contains("120.00", html);
+            Assert.Contains("<td style=\"border: 1px solid gray\">530-1</td>", html);
             Assert.DoesNotContain("520-1", html);
         }
 

@@ -369,7 +369,7 @@ namespace NetHozlapCommon.Data.ExtractData.CaseInfo
                     reader = _dataAccess.ExecuteReader(@"SELECT dbID,EntityType,Entity,EventRowID,ProcessID,DocUrl,CaseNumber 
                                              FROM EntityDB WHERE EntityType ='" + EscapeSql(entityName) + @"' 
                                              AND LicenseNumber ='" + EscapeSql(licId) + @"' AND DateCreated BETWEEN '" + Helper.ToMsSqlDate(monthAgo) + @"' 
-                                             AND '" + Helper.ToMsSqlDate(now) + @"' ORDER BY dbId DESC");
+                                             AND '" + Helper.ToMsSqlDate(DateTime.Now) + @"' ORDER BY dbId DESC");
                 }
                 else
                 {
