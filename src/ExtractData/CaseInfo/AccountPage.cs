@@ -364,8 +364,8 @@ namespace NetHozlapCommon.Data.ExtractData.CaseInfo
                 System.Data.IDataReader reader = null;
                 if (isAll)
                 {
-                    DateTime now = DateTime.Now.Date;
-                    DateTime monthAgo = now.AddDays(-45);
+                    DateTime today = DateTime.Now.Date;
+                    DateTime monthAgo = today.AddDays(-45);
                     reader = _dataAccess.ExecuteReader(@"SELECT dbID,EntityType,Entity,EventRowID,ProcessID,DocUrl,CaseNumber 
                                              FROM EntityDB WHERE EntityType ='" + EscapeSql(entityName) + @"' 
                                              AND LicenseNumber ='" + EscapeSql(licId) + @"' AND DateCreated BETWEEN '" + Helper.ToMsSqlDate(monthAgo) + @"' 
