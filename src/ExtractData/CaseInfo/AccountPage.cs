@@ -602,7 +602,7 @@ namespace NetHozlapCommon.Data.ExtractData.CaseInfo
                 var entities = GetEntity_2510(licId, caseNumber);
                 return CreateUpdatePaymentOrderDataToLegalOffice(entities.Where(m => m.UpdatePayment.PaymentOrderId == paymentOrderId).ToList());
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return new List<List<KeyValuePair<string,string>>>();
             }
@@ -648,7 +648,7 @@ namespace NetHozlapCommon.Data.ExtractData.CaseInfo
                 var entities = GetEntity_2510(licId, caseNumber);
                 return CreateHtmlStringByEntity_2510(entities.Where(m => m.UpdatePayment.PaymentOrderId == paymentOrderId).ToList());
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return string.Empty;
             }
