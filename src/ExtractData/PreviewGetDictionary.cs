@@ -344,7 +344,7 @@ namespace NetHozlapCommon.Data.ExtractData
 
         public EntityDB ReaderToEntityObject(IDataReader dr, bool withCaseNumber = false)
         {
-            EntityDB obj =  new EntityDB();
+            EntityDB obj;
             if(withCaseNumber)
             {
                 obj = new EntityDB()
@@ -460,7 +460,7 @@ namespace NetHozlapCommon.Data.ExtractData
         private KeyValuePair<string, string> GetPropertyKeyValue(DisplayAttribute attr, FieldInfo field, object obj)
         {
             if (attr.GetAutoGenerateField() == true)
-                return new KeyValuePair<string, string>(); ;
+                return new KeyValuePair<string, string>();
             if (field.FieldType == typeof(bool))
                 return new KeyValuePair<string, string>(!string.IsNullOrEmpty(attr.ShortName) ? attr.ShortName : attr.Name, ((bool)field.GetValue(obj)) ? "כן" : "לא");
             if (field.FieldType == typeof(DateTime))
